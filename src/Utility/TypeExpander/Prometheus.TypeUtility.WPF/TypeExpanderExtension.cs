@@ -300,7 +300,10 @@ namespace Prometheus.TypeUtility
             BitmapImage image = new BitmapImage();
             using (MemoryStream stream = new MemoryStream(value))
             {
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
                 image.StreamSource = stream;
+                image.EndInit();
             }
             return image;
         }
