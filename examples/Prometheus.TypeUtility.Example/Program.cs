@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Prometheus.TypeUtility;
 
 namespace Prometheus.TypeUtility.Example
 {
