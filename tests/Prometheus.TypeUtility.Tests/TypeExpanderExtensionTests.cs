@@ -6,11 +6,18 @@ namespace Prometheus.TypeUtility.Tests
 {
     public class TypeExpanderExtensionTests
     {
+        public struct Size
+        {
+            public int Width { get; set; }
+        }
+
         public class Person
         {
             public string Name { get; set; }
 
             public Person Child { get; set; }
+
+            public Size Size { get; set; }
         }
 
         static Person MakePerson()
@@ -46,9 +53,11 @@ namespace Prometheus.TypeUtility.Tests
 
             person.SetProperty("Child.Name", "Petr");
             person.SetProperty("", "Olga");
+            person.SetProperty("Child.Size.Width", 5);
 
             Assert.Equal("Petr", person.Child.Name);
             Assert.Equal("Anna", person.Name);
+            Assert.Equal(5, person.Child.Size.Width);
         }
 
         [Fact]
@@ -74,7 +83,8 @@ namespace Prometheus.TypeUtility.Tests
 
         [Theory]
         [InlineData(0, 1, 5, "1:05")]
-        [InlineData(2, 3, 45, "2:3:45")]
+        [InlineData(2, 3, 45, "2:03:45")]
+        [InlineData(26, 0, 7, "26:00:07")]
         public void ToHHMMSSShowsHoursOnlyWhenThereAreAny(int hours, int minutes, int seconds, string expected)
         {
             Assert.Equal(expected, new TimeSpan(hours, minutes, seconds).ToHHMMSS());

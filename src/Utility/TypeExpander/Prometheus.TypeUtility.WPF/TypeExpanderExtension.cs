@@ -122,6 +122,10 @@ namespace Prometheus.TypeUtility
             string lowerProperty = property.Substring((pointIndex + 1));
 
             childVal.SetProperty(lowerProperty, value);
+
+            //значимый тип получен копией, поэтому записываем его обратно
+            if (childVal is ValueType)
+                SetSimpleProperty(obj, currentProp, childVal);
         }
 
         #endregion
@@ -313,11 +317,14 @@ namespace Prometheus.TypeUtility
             // Gets a 2-digit version of the seconds
             string seconds = ts.Seconds.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2, '0');
 
-            string result = string.Format("{0}:{1}", ts.Minutes, seconds);
+            // Whole hours, days included
+            int hours = (int)ts.TotalHours;
+
+            string result = string.Format(hours > 0 ? "{0:00}:{1}" : "{0}:{1}", ts.Minutes, seconds);
 
             // Prefix the result with the hours if any
-            if (ts.Hours > 0)
-                result = ts.Hours + ":" + result;
+            if (hours > 0)
+                result = hours + ":" + result;
 
             return result;
         }
