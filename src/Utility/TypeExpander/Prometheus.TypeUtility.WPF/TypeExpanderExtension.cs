@@ -252,12 +252,11 @@ namespace Prometheus.TypeUtility
                 }
                 else if (toType.IsGenericType)
                 {
-                    var generalTypeDef = toType;
-                    if (generalTypeDef.GetGenericArguments()[0].IsEnum)
+                    if (toType.GetGenericArguments()[0].IsEnum)
                     {
                         try
                         {
-                            return Enum.Parse(generalTypeDef.GetGenericArguments()[0], obj.ToString(), false);
+                            return Enum.Parse(toType.GetGenericArguments()[0], obj.ToString(), false);
                         }
                         catch (ArgumentException)
                         {
@@ -289,9 +288,9 @@ namespace Prometheus.TypeUtility
                         return ConvertToImageSource((byte[])obj);
                     }
 
-                    var convertible2 = obj as IConvertible;
-                    if (convertible2 != null)
-                        return convertible2.ToType(toType, null);
+                    var convertible = obj as IConvertible;
+                    if (convertible != null)
+                        return convertible.ToType(toType, null);
                     else
                         return obj;
                 }
