@@ -65,7 +65,7 @@ namespace Prometheus.TypeUtility
             var childVal = GetSimpleProperty(obj, currentProp);
 
             //построение подуровня свойств
-            string lowerProperty = property.Substring((pointIndex + 1));
+            string lowerProperty = property.Substring(pointIndex + 1);
             return HasProperty(childVal, lowerProperty);
         }
 
@@ -119,7 +119,7 @@ namespace Prometheus.TypeUtility
             var childVal = GetSimpleProperty(obj, currentProp);
 
             //построение подуровня свойств
-            string lowerProperty = property.Substring((pointIndex + 1));
+            string lowerProperty = property.Substring(pointIndex + 1);
 
             childVal.SetProperty(lowerProperty, value);
 
@@ -146,8 +146,7 @@ namespace Prometheus.TypeUtility
             if (prop != null)
             {
                 //получение значения проперти
-                var val = prop.GetValue(obj, null);
-                return val;
+                return prop.GetValue(obj, null);
             }
 
             throw new InvalidOperationException(string.Format("Свойство {0} не найдено", property));
@@ -196,7 +195,7 @@ namespace Prometheus.TypeUtility
             var childVal = GetSimpleProperty(obj, currentProp);
 
             //построение подуровня свойств
-            string lowerProperty = property.Substring((pointIndex + 1));
+            string lowerProperty = property.Substring(pointIndex + 1);
             return GetProperty(childVal, lowerProperty);//получение по рекурсии
         }
 
